@@ -1,0 +1,44 @@
+namespace Licensing
+{
+    using PrinoVio;
+    using PrinoVio.APISdk.Model.UCenterOutput;
+    using PrinoVio.APISdk.ServiceAPI;
+    using PrinoVio.Enumeration;
+    using PrinoVio.Utils;
+    using System.Collections.Generic;
+
+    internal static class UserDataService
+    {
+        // Fields
+        private static int softId = -1;
+
+        // Properties
+        public static int SoftID
+        {
+            get
+            {
+                return softId;
+            }
+            set
+            {
+                softId = value;
+            }
+        }
+
+        // Methods
+        public static OutputForSetUserData SaveUserData(int softIdValue, string userName, string password, string loginUid, Dictionary<string, string> data)
+        {
+            return ServerDataUtil.SaveUserData(softIdValue, userName, password, loginUid, data);
+        }
+
+        public static OutputForGetUserData GetUserData(string userName, string password, int softIdValue, string loginUid)
+        {
+            return ServerDataUtil.GetUserData(userName, password, softIdValue, loginUid);
+        }
+
+        public static OutputForSoftBaseInfo GetSoftData(string userName, string password, int softIdValue)
+        {
+            return ServerDataUtil.GetSoftData(userName, softIdValue, password);
+        }
+    }
+}

@@ -1,0 +1,9 @@
+namespace PrinoVio.Service
+{
+    public class AnnounceItem
+    {
+        public string Context;
+        public string isPop;
+        public string Url;
+    }
+}

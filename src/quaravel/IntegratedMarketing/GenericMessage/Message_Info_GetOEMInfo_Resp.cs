@@ -1,0 +1,49 @@
+using System;
+using fastJSON;
+using Newtonsoft.Json;
+
+namespace quaravel.IntegratedMarketing.GenericMessage
+{
+	/// <summary>
+	/// 返回GetOEMInfo_Resp抽象为类
+	/// </summary>
+	[Serializable]
+	public class Message_Info_GetOEMInfo_Resp
+	{
+	    public String WebSite;
+		public String Title;
+	    public String HelpLink;
+	    public String Theme;
+		/// <summary>
+		/// 重写ToString方法，将类转换成字符串
+		/// </summary>
+	    public override string ToString()
+	    {
+	        try
+	        {
+	            return JSON.ToJSON(this, new JSONParameters() {EnableAnonymousTypes=true})	;
+	        }
+	        catch
+	        {
+				return "";
+	        }
+	    }
+		/// <summary>
+		/// FromString方法,解析字符串获取类
+		/// </summary>
+		/// <param name="str">包含类序列化信息的字符串</param>
+		public static Message_Info_GetOEMInfo_Resp FromString(string str)
+	    {
+            try
+            {
+                Message_Info_GetOEMInfo_Resp ti = JSON.ToObject<Message_Info_GetOEMInfo_Resp>(str);
+                
+                return ti;
+            }
+            catch
+            {
+                return new Message_Info_GetOEMInfo_Resp();
+            }
+        }
+	}
+}
