@@ -5,7 +5,6 @@ using PrinoVio.APISdk.ServiceAPI;
 using PrinoVio.APISdk.Utils;
 using PrinoVio.Enumeration;
 using PrinoVio.Service;
-using PrinoVio.Utils;
 using System;
 using System.Net;
 using System.Threading;

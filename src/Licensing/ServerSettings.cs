@@ -1,6 +1,5 @@
 using PrinoVio;
 using PrinoVio.Enumeration;
-using PrinoVio.Utils;
 
 namespace Licensing
 {

@@ -4,7 +4,6 @@ namespace Licensing
     using PrinoVio.APISdk.Model.UCenterOutput;
     using PrinoVio.APISdk.ServiceAPI;
     using PrinoVio.Enumeration;
-    using PrinoVio.Utils;
     using System.Collections.Generic;
 
     internal static class UserDataService

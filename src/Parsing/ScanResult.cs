@@ -1,15 +1,15 @@
 namespace Parsing
 {
     /// <summary>
-    /// Each member's value equals the number its name spells, from 0 to 5.
+    /// Outcome of a TextParser scan: Success is 0, and each failure has its own value up to 5.
     /// </summary>
     internal enum ScanResult : int
     {
-        Zero = 0,
-        One = 1,
-        Two = 2,
-        Three = 3,
-        Four = 4,
-        Five = 5
+        Success = 0,
+        EndOfInput = 1,
+        UnicodeTooShort = 2,
+        UnicodeTooLong = 3,
+        InvalidEscape = 4,
+        NewLineInString = 5
     }
 }

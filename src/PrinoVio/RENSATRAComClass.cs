@@ -1,7 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Runtime.InteropServices;
-using Core;
+using Licensing;
 using PrinoVio.Service;
 using PrinoVio.APISdk.EnumData;
 using PrinoVio.APISdk.Model.UCenterOutput;
@@ -70,7 +70,7 @@ namespace PrinoVio
         {
             get
             {
-                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.LoginUId : "";
+                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.LoginUid : "";
             }
         }
 
@@ -81,7 +81,7 @@ namespace PrinoVio
         {
             get
             {
-                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.SqueezedByOtherRemark : "";
+                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.SqueezedRemark : "";
             }
         }
 
@@ -125,7 +125,7 @@ namespace PrinoVio
         {
             get
             {
-                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.LastLoginIP : "";
+                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.LastLoginIp : "";
             }
         }
 
@@ -147,7 +147,7 @@ namespace PrinoVio
         {
             get
             {
-                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.PreSaleLinkInfo : "";
+                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.PreSaleLink : "";
             }
         }
 
@@ -158,7 +158,7 @@ namespace PrinoVio
         {
             get
             {
-                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.CustomServiceLinkInfo : "";
+                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.CustomServiceLink : "";
             }
         }
 
@@ -180,7 +180,7 @@ namespace PrinoVio
         {
             get
             {
-                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.Exptime : new DateTime(1970, 1, 1, 8, 0, 0);
+                return LoginManager.LoginStatus != null ? LoginManager.LoginStatus.ExpireTime : new DateTime(1970, 1, 1, 8, 0, 0);
             }
         }       
         /// <summary>
@@ -190,7 +190,7 @@ namespace PrinoVio
         {
             get
             {
-                return LoginManager.LoginStatus != null ? ServerSettings.ServerLoc : EnumerationServerLoc.Remote;
+                return LoginManager.LoginStatus != null ? ServerSettings.CurrentLocation : EnumerationServerLoc.Remote;
             }
         }
         /// <summary>
@@ -200,7 +200,7 @@ namespace PrinoVio
         {
             get
             {
-                return AppConfigManager.Announce_Pop;
+                return AppConfigManager.PopAnnouncements;
             }
         }
         /// <summary>
@@ -210,7 +210,7 @@ namespace PrinoVio
         {
             get
             {
-                return AppConfigManager.Announces_NoPop;
+                return AppConfigManager.Announcements;
             }
         }
         
@@ -221,7 +221,7 @@ namespace PrinoVio
         {
             get
             {
-                return AppConfigManager.AdInfoList;
+                return AppConfigManager.AdItems;
             }
         }
         
@@ -254,13 +254,13 @@ namespace PrinoVio
             LogTools.SaveLog(string.Format("已启动PrinoVio V{0}", "20170727v1版-doubledomain"));
             //全局目录-设置软件ID
             UserDataService.SoftID = SoftID;
-            ServerSettings.GetStartArgs(StartArgs, TestSeconds);  
+            ServerSettings.ResetServerLocation(StartArgs, TestSeconds);  
             //用户管理-创建实例  
-            LoginManager.CreateInstance(TestSeconds);
+            LoginManager.SetSessionSeconds(TestSeconds);
             //挂载用户掉线事件
             LoginManager.LoginOut += m_notify;
             //客户端管理-客户端启动
-            AppConfigManager.Start(SoftID, OEMVersionKey, sSoftKey);
+            AppConfigManager.Initialize(SoftID, sSoftKey, OEMVersionKey);
         }
         public void Init_VB(string StartArgStr, int SoftID, string sSoftKey, string OEMVersionKey, int TestSeconds)
         {
@@ -281,14 +281,14 @@ namespace PrinoVio
         public void End()
         {
             //客户端管理-客户端结束
-            AppConfigManager.End();
+            AppConfigManager.Reset();
             //用户管理-卸载用户掉线事件
 
             LoginManager.LoginOut -= m_notify;
             //用户管理-销毁实例
-            LoginManager.Dispose();
+            LoginManager.StopThreads();
             //销毁进程退出控制
-            ServerSettings.DisposeProcExitCtrl();
+            ServerSettings.Initialize();
         }
 
         /// <summary>

@@ -1,13 +1,9 @@
-using PrinoVio.APISdk.Component;
 using PrinoVio.APISdk.EnumData;
 using PrinoVio.APISdk.Utils;
-using PrinoVio.APISdk.ServiceAPI.Extend;
 using System;
 using System.Net;
 using System.Net.Sockets;
 using System.Security.Cryptography;
-using PrinoVio.APISdk.APIModel;
-using PrinoVio.APISdk.Model.UCenterInput;
 using PrinoVio.APISdk.Model.UCenterOutput;
 using System.Windows.Forms;
 using PrinoVio.Service;

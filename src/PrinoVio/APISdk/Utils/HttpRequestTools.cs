@@ -22,6 +22,24 @@ namespace PrinoVio.APISdk.Utils
 
         #region Get请求
         /// <summary>
+        /// Get请求,超时15秒,带COOKIE
+        /// </summary>
+        /// <param name="URL">请求地址</param>
+        /// <returns></returns>
+        public static ResponseResult SendRequestByGet(string URL)
+        {
+            return SendRequestByGet(URL, 15, true);
+        }
+        /// <summary>
+        /// 访问URL数组,超时15秒,带COOKIE
+        /// </summary>
+        /// <param name="URLArray"></param>
+        /// <returns></returns>
+        public static ResponseResult SendRequestByGet(string[] URLArray)
+        {
+            return SendRequestByGet(URLArray, 15, true);
+        }
+        /// <summary>
         /// Get请求
         /// </summary>
         /// <param name="URL">请求地址</param>

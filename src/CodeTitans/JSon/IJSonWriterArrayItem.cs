@@ -1,0 +1,9 @@
+namespace CodeTitans.JSon
+{
+    /// <summary>
+    /// JSON Array handler.
+    /// </summary>
+    public interface IJSonWriterArrayItem : IJSonWriterItem
+    {
+    }
+}

@@ -1,0 +1,9 @@
+namespace Parsing
+{
+	internal interface ICharReader
+	{
+		bool IsEof { get; }
+
+		char ReadChar();
+	}
+}
