@@ -108,6 +108,9 @@ namespace PrinoVio.Tests
             int events = 0;
             LoginOutHandle counter = cause => Interlocked.Increment(ref events);
             Assert.Equal(Enum_ExcuteCode.Success, sdk.Login("Test", "Test", SoftId, "demo-vid"));
+            // End stops only a watch whose thread has marked itself running, as it has by the
+            // time a host ends a session.
+            Thread.Sleep(500);
             LoginManager.LoginOut += counter;
             try
             {
