@@ -6,6 +6,7 @@ using System;
 using System.Collections.Generic;
 using System.Collections.Specialized;
 using System.IO;
+using System.IO.Compression;
 using System.Net;
 using System.Text;
 using System.Threading;
@@ -77,10 +78,28 @@ namespace UCenterServer
                 string reply = Answer(context.Request);
                 context.Response.StatusCode = reply == null ? 404 : 200;
                 byte[] body = Encoding.UTF8.GetBytes(reply ?? "");
+                if ((context.Request.Headers["Accept-Encoding"] ?? "").Contains("deflate"))
+                {
+                    // Compresses as a web server does when the client offers deflate.
+                    body = Deflate(body);
+                    context.Response.AddHeader("Content-Encoding", "deflate");
+                }
                 context.Response.ContentType = "text/html; charset=utf-8";
                 context.Response.ContentLength64 = body.Length;
                 context.Response.OutputStream.Write(body, 0, body.Length);
                 context.Response.Close();
+            }
+        }
+
+        private static byte[] Deflate(byte[] body)
+        {
+            using (MemoryStream compressed = new MemoryStream())
+            {
+                using (DeflateStream deflate = new DeflateStream(compressed, CompressionMode.Compress))
+                {
+                    deflate.Write(body, 0, body.Length);
+                }
+                return compressed.ToArray();
             }
         }
 
@@ -186,8 +205,7 @@ namespace UCenterServer
         }
 
         /// <summary>
-        /// Form fields of a POST; values are unescaped without turning '+' into a space, since the
-        /// SDK posts its base64 data unescaped.
+        /// Form fields of a POST, decoded as application/x-www-form-urlencoded ('+' is a space).
         /// </summary>
         private static Dictionary<string, string> ReadForm(HttpListenerRequest request)
         {
@@ -199,7 +217,7 @@ namespace UCenterServer
                     int eq = pair.IndexOf('=');
                     if (eq > 0)
                     {
-                        form[pair.Substring(0, eq)] = Uri.UnescapeDataString(pair.Substring(eq + 1));
+                        form[pair.Substring(0, eq)] = Uri.UnescapeDataString(pair.Substring(eq + 1).Replace('+', ' '));
                     }
                 }
             }

@@ -48,7 +48,7 @@ namespace PrinoVio.APISdk.ServiceAPI
                 }
                 //一切正常才继续往下走
                 string sPostData = string.Format("username={0}&scenename={1}&softid={2}&loginuid={3}&jsondata={4}"
-                    , Uri.EscapeDataString(sUserName), Uri.EscapeDataString(sSceneName), iSoftSeriesID, Uri.EscapeDataString(sLoginUID),sSavedataJsonStr);
+                    , Uri.EscapeDataString(sUserName), Uri.EscapeDataString(sSceneName), iSoftSeriesID, Uri.EscapeDataString(sLoginUID),Uri.EscapeDataString(sSavedataJsonStr));
                 ResponseResult objResult = HttpRequestTools.SendRequestByPost(PublicConst.GetHostDomainUrlArray("/SoftAttr/SetSceneUserData.ashx"), 30, sPostData, false);
                 if (string.IsNullOrEmpty(objResult.ResponseData))
                 {

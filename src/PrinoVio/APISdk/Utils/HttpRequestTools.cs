@@ -251,9 +251,9 @@ namespace PrinoVio.APISdk.Utils
                     _webReq.Method = string.Compare(requestType, "GET", true) == 0 ? "GET" : "POST";
                     _webReq.Accept = "text/html, application/xhtml+xml, */*";
                     _webReq.Headers.Add(HttpRequestHeader.AcceptLanguage, "zh-CN,zh");
-                    // Only deflate is offered, so a gzip body should not come back in a form the
-                    // plain StreamReader cannot read.
+                    // Only deflate is offered, and a deflate body is decompressed before it is read.
                     _webReq.Headers.Add(HttpRequestHeader.AcceptEncoding, "deflate");
+                    _webReq.AutomaticDecompression = DecompressionMethods.Deflate;
                     _webReq.UserAgent = "Mozilla/5.0 (compatible;Windows NT 6.1; WOW64;Trident/6.0;MSIE 9.0) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/33.0.1750.27 Safari/537.36";
                     _webReq.KeepAlive = false;//是否下次访问重用SOCKET连接
                     // Timeout is in seconds; for example, 30 becomes 30000 ms.
