@@ -124,9 +124,9 @@ namespace PrinoVio.APISdk.Utils
                         Stream ms = null;
                         if (eCodeding != null)
                         {
-                            // The string is re-encoded with the given encoding before parsing; a
-                            // non-UTF encoding may not be accepted by the serializer.
-                            ms = new MemoryStream(eCodeding.GetBytes(sJsonString));
+                            // The string is re-encoded with the given encoding, then handed to the
+                            // serializer as UTF-8, the form it reads.
+                            ms = new MemoryStream(Encoding.Convert(eCodeding, Encoding.UTF8, eCodeding.GetBytes(sJsonString)));
                         }
                         else
                         {
@@ -246,11 +246,11 @@ namespace PrinoVio.APISdk.Utils
             ms.Position = 0;
             ms.Read(data, 0, (int)ms.Length);
             String sResult = "";
-            // A null encoding falls back to UTF-8. Other encodings decode the serializer's UTF-8
-            // bytes differently.
+            // A null encoding falls back to UTF-8. Otherwise the serializer's UTF-8 bytes are
+            // converted to the given encoding before they are decoded with it.
             if (eEncoding != null)
             {
-                sResult = eEncoding.GetString(data);
+                sResult = eEncoding.GetString(Encoding.Convert(Encoding.UTF8, eEncoding, data));
             }
             else
             {
