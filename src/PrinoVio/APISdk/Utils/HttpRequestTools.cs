@@ -118,8 +118,8 @@ namespace PrinoVio.APISdk.Utils
            
             if (o != null && !string.IsNullOrEmpty(o.ResponseData))
             {
-                // A null marker makes IndexOf throw, so callers must always pass a marker.
-                if (!(o.ResponseData.IndexOf(sMustContainsIfNotNullForChangeEncoding) > -1)) //对于简单接口来说,返回的是错误
+                // A null marker skips the check, and the first body is returned as read.
+                if (sMustContainsIfNotNullForChangeEncoding != null && !(o.ResponseData.IndexOf(sMustContainsIfNotNullForChangeEncoding) > -1)) //对于简单接口来说,返回的是错误
                 {
                     //使用低频率的编码器进行访问
                     Encoding eEncoding = null;
@@ -228,15 +228,14 @@ namespace PrinoVio.APISdk.Utils
             if (!string.IsNullOrEmpty(URL))
             {
                 // Appends an rn timestamp parameter so each call has a distinct URL. An example
-                // value is 2024010113300501, where the final "hh" is the 12-hour hour, not a
-                // fraction of a second.
+                // value is 20240101133005123, ending in the milliseconds.
                 if (URL.IndexOf("?") > -1)
                 {
-                    URL = string.Format("{0}&rn={1}", URL, DateTime.Now.ToString("yyyyMMddHHmmsshhh"));
+                    URL = string.Format("{0}&rn={1}", URL, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                 }
                 else
                 {
-                    URL = string.Format("{0}?rn={1}", URL, DateTime.Now.ToString("yyyyMMddHHmmsshhh"));
+                    URL = string.Format("{0}?rn={1}", URL, DateTime.Now.ToString("yyyyMMddHHmmssfff"));
                 }
                 HttpWebRequest _webReq = null;
                 HttpWebResponse _webResp = null;
