@@ -1,5 +1,7 @@
 using System;
 using System.Collections.Generic;
+using System.Text;
+using PrinoVio.APISdk;
 using PrinoVio.APISdk.EnumData;
 using PrinoVio.APISdk.Model.UCenterOutput;
 using PrinoVio.APISdk.ServiceAPI;
@@ -70,6 +72,21 @@ namespace PrinoVio.Tests
         {
             Assert.Equal(Enum_ExcuteCode.Fail_Inner_DeSerializeError,
                 AnnounceUtil.GetAnnounce(PublicConst.GetHostDomainUrl() + "/CommonAPI/Time.ashx").ExcuteCode);
+        }
+
+        [Fact]
+        public void SendRequestByGetForClient_WithoutMarker_ReturnsTheBody()
+        {
+            ResponseResult reply = HttpRequestTools.SendRequestByGetForClient(
+                PublicConst.GetHostDomainUrl() + "/CommonAPI/Time.ashx", 10, Encoding.UTF8, true, null);
+            Assert.StartsWith(DateTime.Now.ToString("yyyy-"), reply.ResponseData);
+        }
+
+        [Fact]
+        public void SerializeObject_KeepsNonAsciiTextInTheGivenEncoding()
+        {
+            Assert.Equal("[{\"Key\":\"name\",\"Value\":\"café\"}]", JsonConvertUtil.SerializeObject(
+                new Dictionary<string, string> { { "name", "café" } }, Encoding.GetEncoding(28591)));
         }
 
         [Fact]
