@@ -40,6 +40,7 @@ namespace Encryption
 				httpWebRequest.Accept = "text/html, application/xhtml+xml, */*";
 				httpWebRequest.Headers.Add(System.Net.HttpRequestHeader.AcceptLanguage, "zh-CN,zh");
 				httpWebRequest.Headers.Add(System.Net.HttpRequestHeader.AcceptEncoding, "deflate");
+				httpWebRequest.AutomaticDecompression = System.Net.DecompressionMethods.Deflate;
 				httpWebRequest.UserAgent = "Mozilla/5.0 (compatible;Windows NT 6.1; WOW64;Trident/6.0;MSIE 9.0) AppleWebKit/537.36 (KHTML, like Gecko) Chrome/33.0.1750.27 Safari/537.36";
 				httpWebRequest.KeepAlive = false;
 				httpWebRequest.Timeout = timeoutSeconds * 1000;
@@ -51,9 +52,9 @@ namespace Encryption
 				if (webResponse != null && useCookies)
 				{
 					a = webResponse.Headers.Get("Set-Cookie");
-					HttpHelper.cookieContainer = new System.Net.CookieContainer();
 					if (!string.IsNullOrEmpty(a))
 					{
+						HttpHelper.cookieContainer = new System.Net.CookieContainer();
 						HttpHelper.cookieContainer.SetCookies(new System.Uri(url), a);
 					}
 				}
@@ -120,7 +121,7 @@ namespace Encryption
             {
                 if (string.IsNullOrWhiteSpace(text)) return result;
                 text = text.Trim();
-                result = Convert.ToDouble(text);
+                result = Convert.ToDouble(text, System.Globalization.CultureInfo.InvariantCulture);
             }
             catch
             {
