@@ -80,7 +80,7 @@ namespace PrinoVio.APISdk.ServiceAPI
                     }
                     LogTools.SaveLog(String.Format("对接口返回结果【{0}】反序列化失败", oResult.ResponseData));
                 }
-                if (oOutput.ExcuteCode == Enum_ExcuteCode.Fail_Inner_DeSerializeError)
+                if (oOutput.ExcuteCode != Enum_ExcuteCode.Default)
                 {
                     return oOutput;
                 }
