@@ -41,8 +41,8 @@ namespace PrinoVio.APISdk.Utils{
         /// <returns>解密之后的字符串</returns>
         public static string DecodeBase64(Encoding encode, string result){
             string decode = "";
-            byte[] bytes = Convert.FromBase64String(result);
             try{
+                byte[] bytes = Convert.FromBase64String(result);
                 decode = encode.GetString(bytes);
             }
             catch{
