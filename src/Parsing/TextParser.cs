@@ -220,6 +220,9 @@ namespace Parsing
 						{
 							switch (c)
 							{
+							case 'b':
+								builder.Append('\b');
+								break;
 							case 'f':
 								builder.Append('\f');
 								break;
