@@ -130,15 +130,15 @@ namespace PrinoVio.APISdk.ServiceAPI
         /// </summary>
         public static OutputForWeiXinSubcribeStatu GetUserWeiXinSubscribeStatus(string sUserName)
         {
-            // Same flow as the device lookup, keyed by user name, which goes into the query string
-            // as given.
+            // Same flow as the device lookup, keyed by user name, which is escaped for the query
+            // string.
             OutputForWeiXinSubcribeStatu outputEntity = new OutputForWeiXinSubcribeStatu { ExcuteCode = Enum_ExcuteCode.Default, SubScribeStatus = -1, VeryfyCode = "" };
             if (string.IsNullOrEmpty(sUserName))
             {
                 outputEntity.ExcuteCode = Enum_ExcuteCode.Fail_Params_ParamsIsError;
                 return outputEntity;
             }
-            string sUrlApi = string.Format("{0}/extends/GetUserWeiXinSubscribeStatus.ashx?username={1}", PublicConst.GetHostDomainUrl(), sUserName);
+            string sUrlApi = string.Format("{0}/extends/GetUserWeiXinSubscribeStatus.ashx?username={1}", PublicConst.GetHostDomainUrl(), Uri.EscapeDataString(sUserName));
             ResponseResult rResult = HttpRequestTools.SendRequestByGet(sUrlApi, 15, true);
             #region 检测数据是否为空
             if (string.IsNullOrEmpty(rResult.ResponseData))
