@@ -70,10 +70,11 @@ namespace PrinoVio.APISdk.Utils
         /// <param name="Msg"></param>
         private static void SaveLogToFile(string sFileName, string Msg)
         {
-            // The Log folder is never created here, so writes fail silently when it is missing.
+            // The Log folder is created when it is missing.
             string sStartupPath = Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "Log\\" + sFileName);
             try
             {
+                Directory.CreateDirectory(Path.Combine(AppDomain.CurrentDomain.SetupInformation.ApplicationBase, "Log"));
                 System.IO.File.AppendAllText(sStartupPath, Msg + "\r\n");
             }
             catch { }
@@ -85,11 +86,12 @@ namespace PrinoVio.APISdk.Utils
         /// <param name="Msg">日志消息，信息保存到安装盘下的ErrorLog子目录中的当天的日志文件中。</param>
         public static void SaveLogForCrossDomain(string Msg)
         {
-            // This uses the Windows Forms startup path, not the application base, and the ErrorLog
-            // folder is not created.
+            // This uses the Windows Forms startup path, not the application base, and creates the
+            // ErrorLog folder when it is missing.
             String sStartupPath =Path.Combine(GetStartupPath(), "ErrorLog\\" + DateTime.Now.ToString("yyyyMMdd") + ".log");
             try
             {
+                Directory.CreateDirectory(Path.Combine(GetStartupPath(), "ErrorLog"));
                 System.IO.File.AppendAllText(sStartupPath, "[" + DateTime.Now.ToString()  + "]" + Msg + "\r\n");
             }
             catch { }
