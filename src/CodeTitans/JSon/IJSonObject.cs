@@ -4,7 +4,7 @@ namespace CodeTitans.JSon
     using System.Collections.Generic;
 
     /// <summary>
-    /// Base object interface for all items handled by preader, pwriter and pexplorer.
+    /// Base object interface for all items handled by reader, writer and explorer.
     /// </summary>
     public interface IJSonObject
     {

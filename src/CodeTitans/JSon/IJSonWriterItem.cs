@@ -10,39 +10,39 @@ namespace CodeTitans.JSon
     public interface IJSonWriterItem : IDisposable
     {
         /// <summary>
-        /// Creates instance of new object and writes it to JSON pwriter.
+        /// Creates instance of new object and writes it to JSON writer.
         /// </summary>
         /// <returns>Instance of IJSonWriterObjectItem that will give access to write method of objects.</returns>
         IJSonWriterObjectItem WriteObject();
 
         /// <summary>
-        /// Creates instance of new named object and writes it to JSON pwriter.
+        /// Creates instance of new named object and writes it to JSON writer.
         /// </summary>
         /// <param name="name">Name of the object's member.</param>
         /// <returns>Instance of IJSonWriterObjectItem that will give access to write method of objects.</returns>
         IJSonWriterObjectItem WriteObject(string name);
 
         /// <summary>
-        /// Creates instance of new array and writes it to JSON pwriter.
+        /// Creates instance of new array and writes it to JSON writer.
         /// </summary>
         /// <returns>Instance of IJSonWriterArrayItem that will give access to write method of arrays.</returns>
         IJSonWriterArrayItem WriteArray();
 
         /// <summary>
-        /// Creates instance of new named array and writes it to JSON pwriter.
+        /// Creates instance of new named array and writes it to JSON writer.
         /// </summary>
         /// <param name="name">Name of the array's member.</param>
         /// <returns>Instance of IJSonWriterArrayItem that will give access to write method of arrays.</returns>
         IJSonWriterArrayItem WriteArray(string name);
         
         /// <summary>
-        /// Serializes data from enumerable interface and writes it to JSON pwriter.
+        /// Serializes data from enumerable interface and writes it to JSON writer.
         /// </summary>
         /// <param name="array">Array of items to be serialized.</param>
         void Write(IEnumerable array);
 
         /// <summary>
-        /// Serializes data from dictionary interface and writes it to JSON pwriter.
+        /// Serializes data from dictionary interface and writes it to JSON writer.
         /// </summary>
         /// <param name="dictionary">Dictionary of key & items to be serialized.</param>
         void Write(IDictionary dictionary);
