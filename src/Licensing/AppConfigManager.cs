@@ -69,16 +69,15 @@ namespace Licensing
                 }
                 if (outputForOem.ExcuteCode == Enum_ExcuteCode.Success)
                 {
-                    string str;
                     if (outputForOem.dictOemSetting.ContainsKey(softId.ToString()))
                     {
                         if (OemSettingsCache == null)
                         {
                             OemSettingsCache = new Dictionary<string, string>();
                         }
-                        foreach (string str2 in outputForOem.dictOemSetting[softId.ToString()].Keys)
+                        foreach (string key in outputForOem.dictOemSetting[softId.ToString()].Keys)
                         {
-                            OemSettingsCache[str2.ToLower()] = outputForOem.dictOemSetting[softId.ToString()][str2];
+                            OemSettingsCache[key.ToLower()] = outputForOem.dictOemSetting[softId.ToString()][key];
                         }
                     }
                     if (outputForOem.dictOemSetting.ContainsKey(settingKey))
@@ -87,31 +86,30 @@ namespace Licensing
                         {
                             OemSettingsCache = new Dictionary<string, string>();
                         }
-                        foreach (string str3 in outputForOem.dictOemSetting[settingKey].Keys)
+                        foreach (string key in outputForOem.dictOemSetting[settingKey].Keys)
                         {
-                            OemSettingsCache[str3.ToLower()] = outputForOem.dictOemSetting[settingKey][str3];
+                            OemSettingsCache[key.ToLower()] = outputForOem.dictOemSetting[settingKey][key];
                         }
                     }
                     AdItems.Clear();
-                    str = "";
                     for (int i = 1; i <= 2; i++)
                     {
-                        str = string.Format("{0}{1}", "oemad", i);
-                        if (((outputForOem.dictOemSetting.ContainsKey(str) && (outputForOem.dictOemSetting[str] != null)) && (outputForOem.dictOemSetting[str] != null)) && (outputForOem.dictOemSetting[str].Count > 0))
+                        string adKey = string.Format("{0}{1}", OemAdKeyPrefix, i);
+                        if ((outputForOem.dictOemSetting.ContainsKey(adKey) && (outputForOem.dictOemSetting[adKey] != null)) && (outputForOem.dictOemSetting[adKey].Count > 0))
                         {
-                            foreach (string str4 in outputForOem.dictOemSetting[str].Keys)
+                            foreach (string title in outputForOem.dictOemSetting[adKey].Keys)
                             {
-                                AdItems.Add(new AdInfo { Title = str4, Url = outputForOem.dictOemSetting[str][str4], AdLocation = i.ToString() });
+                                AdItems.Add(new AdInfo { Title = title, Url = outputForOem.dictOemSetting[adKey][title], AdLocation = i.ToString() });
                             }
                         }
                     }
-                    if ((outputForOem.dictOemSetting.ContainsKey("modulecontrol") && (outputForOem.dictOemSetting["modulecontrol"] != null)) && (outputForOem.dictOemSetting["modulecontrol"].Count > 0))
+                    if ((outputForOem.dictOemSetting.ContainsKey(ModuleControlKey) && (outputForOem.dictOemSetting[ModuleControlKey] != null)) && (outputForOem.dictOemSetting[ModuleControlKey].Count > 0))
                     {
-                        foreach (string str5 in outputForOem.dictOemSetting["modulecontrol"].Keys)
+                        foreach (string key in outputForOem.dictOemSetting[ModuleControlKey].Keys)
                         {
-                            if (str5 == "enablewx")
+                            if (key == EnableWeiXinKey)
                             {
-                                enableWeiXinSpread = outputForOem.dictOemSetting["modulecontrol"]["enablewx"] != "0";
+                                enableWeiXinSpread = outputForOem.dictOemSetting[ModuleControlKey][EnableWeiXinKey] != "0";
                             }
                         }
                     }
@@ -148,10 +146,10 @@ namespace Licensing
 
         public static string GetOEM(string key)
         {
-            string str = key.ToLower();
-            if ((OemSettingsCache != null) && OemSettingsCache.ContainsKey(str))
+            string lowerKey = key.ToLower();
+            if ((OemSettingsCache != null) && OemSettingsCache.ContainsKey(lowerKey))
             {
-                return OemSettingsCache[str];
+                return OemSettingsCache[lowerKey];
             }
             return null;
         }
