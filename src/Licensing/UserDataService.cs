@@ -25,19 +25,19 @@ namespace Licensing
         }
 
         // Methods
-        public static OutputForSetUserData SaveUserData(int softIdValue, string userName, string password, string loginUid, Dictionary<string, string> data)
+        public static OutputForSetUserData SaveUserData(int softIdValue, string userName, string sceneName, string loginUid, Dictionary<string, string> data)
         {
-            return ServerDataUtil.SaveUserData(softIdValue, userName, password, loginUid, data);
+            return ServerDataUtil.SaveUserData(softIdValue, userName, sceneName, loginUid, data);
         }
 
-        public static OutputForGetUserData GetUserData(string userName, string password, int softIdValue, string loginUid)
+        public static OutputForGetUserData GetUserData(string userName, string sceneName, int softIdValue, string loginUid)
         {
-            return ServerDataUtil.GetUserData(userName, password, softIdValue, loginUid);
+            return ServerDataUtil.GetUserData(userName, sceneName, softIdValue, loginUid);
         }
 
-        public static OutputForSoftBaseInfo GetSoftData(string userName, string password, int softIdValue)
+        public static OutputForSoftBaseInfo GetSoftData(string userName, string loginUid, int softIdValue)
         {
-            return ServerDataUtil.GetSoftData(userName, softIdValue, password);
+            return ServerDataUtil.GetSoftData(userName, softIdValue, loginUid);
         }
     }
 }
