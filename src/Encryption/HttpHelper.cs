@@ -33,7 +33,7 @@ namespace Encryption
 			string result = "";
 			System.Net.HttpWebRequest httpWebRequest = null;
 			System.Net.WebResponse webResponse = null;
-			string a = "";
+			string setCookie = "";
 			try
 			{
 				httpWebRequest = (System.Net.HttpWebRequest)System.Net.WebRequest.Create(url);
@@ -51,11 +51,11 @@ namespace Encryption
 				webResponse = httpWebRequest.GetResponse();
 				if (webResponse != null && useCookies)
 				{
-					a = webResponse.Headers.Get("Set-Cookie");
-					if (!string.IsNullOrEmpty(a))
+					setCookie = webResponse.Headers.Get("Set-Cookie");
+					if (!string.IsNullOrEmpty(setCookie))
 					{
 						HttpHelper.cookieContainer = new System.Net.CookieContainer();
-						HttpHelper.cookieContainer.SetCookies(new System.Uri(url), a);
+						HttpHelper.cookieContainer.SetCookies(new System.Uri(url), setCookie);
 					}
 				}
                 using (System.IO.StreamReader streamReader = new System.IO.StreamReader(webResponse.GetResponseStream(), System.Text.Encoding.Default))
