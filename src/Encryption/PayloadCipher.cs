@@ -141,11 +141,11 @@ namespace Encryption
                         byte_FlagLen = BinHex.BytesXor(byte_XorKey, byte_FlagLen);
                         int flagLen = BinHex.Bytes2Int(byte_FlagLen);
 
-                        byte[] byte_KeyLen = new byte[4];
-                        memoryStream.Read(byte_KeyLen, 0, byte_KeyLen.Length);
+                        byte[] byte_DataLen = new byte[4];
+                        memoryStream.Read(byte_DataLen, 0, byte_DataLen.Length);
 
-                        byte_KeyLen = BinHex.BytesXor(byte_XorKey, byte_KeyLen);
-                        int keyLen = BinHex.Bytes2Int(byte_KeyLen);
+                        byte_DataLen = BinHex.BytesXor(byte_XorKey, byte_DataLen);
+                        int dataLen = BinHex.Bytes2Int(byte_DataLen);
 
                         byte[] byte_flagTemp = new byte[flagLen];
                         memoryStream.Read(byte_flagTemp, 0, byte_flagTemp.Length);
@@ -234,11 +234,11 @@ namespace Encryption
                                     }
                                 }
 
-                                if (newArrayDecry.Length > keyLen)
+                                if (newArrayDecry.Length > dataLen)
                                 {
-                                    byte[] a = new byte[keyLen];
-                                    Array.Copy(newArrayDecry, 0, a, 0, keyLen);
-                                    newArrayDecry = a;
+                                    byte[] trimmed = new byte[dataLen];
+                                    Array.Copy(newArrayDecry, 0, trimmed, 0, dataLen);
+                                    newArrayDecry = trimmed;
                                 }
                                 result = newArrayDecry;
                             }
