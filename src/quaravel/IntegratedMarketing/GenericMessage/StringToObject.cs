@@ -4,15 +4,12 @@ namespace quaravel.IntegratedMarketing.GenericMessage
 	{
 		public static object GetObject(string ObjType, string ObjString)
 		{
-			object result;
 			switch (ObjType)
 			{
 				case "quaravel.IntegratedMarketing.GenericMessage.Message_Info_GetOEMInfo_Resp":
-					result = Message_Info_GetOEMInfo_Resp.FromString(ObjString);
-					return result;
+					return Message_Info_GetOEMInfo_Resp.FromString(ObjString);
 				case "quaravel.IntegratedMarketing.GenericMessage.Message_Info_GetLoginUser_Resp":
-					result = Message_Info_GetLoginUser_Resp.FromString(ObjString);
-					return result;
+					return Message_Info_GetLoginUser_Resp.FromString(ObjString);
 				case "System.UInt64":
 					{
 						System.UInt64 value;
@@ -20,58 +17,50 @@ namespace quaravel.IntegratedMarketing.GenericMessage
 						{
 							value = 0uL;
 						}
-						result = value;
-						return result;
+						return value;
 					}
 				case "System.Int64":
 					{
-						System.Int64 value2;
-						if (!System.Int64.TryParse(ObjString, out value2))
+						System.Int64 value;
+						if (!System.Int64.TryParse(ObjString, out value))
 						{
-							value2 = System.Int64.MinValue;
+							value = System.Int64.MinValue;
 						}
-						result = value2;
-						return result;
+						return value;
 					}
 				case "System.Guid":
 					{
-						System.Guid value3;
-						if (!System.Guid.TryParse(ObjString, out value3))
+						System.Guid value;
+						if (!System.Guid.TryParse(ObjString, out value))
 						{
-							value3 = System.Guid.Empty;
+							value = System.Guid.Empty;
 						}
-						result = value3;
-						return result;
+						return value;
 					}
 				case "null":
-					result = null;
-					return result;
+					return null;
 				case "System.String":
-					result = ObjString;
-					return result;
+					return ObjString;
 				case "System.Int32":
 					{
-						System.Int32 value4;
-						if (!System.Int32.TryParse(ObjString, out value4))
+						System.Int32 value;
+						if (!System.Int32.TryParse(ObjString, out value))
 						{
-							value4 = System.Int32.MinValue;
+							value = System.Int32.MinValue;
 						}
-						result = value4;
-						return result;
+						return value;
 					}
 				case "System.UInt32":
 					{
-						System.UInt32 value5;
-						if (!System.UInt32.TryParse(ObjString, out value5))
+						System.UInt32 value;
+						if (!System.UInt32.TryParse(ObjString, out value))
 						{
-							value5 = 0u;
+							value = 0u;
 						}
-						result = value5;
-						return result;
+						return value;
 					}
 			}
-			result = null;
-			return result;
+			return null;
 		}
 	}
 }
