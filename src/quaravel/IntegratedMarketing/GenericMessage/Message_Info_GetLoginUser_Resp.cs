@@ -42,9 +42,7 @@ namespace quaravel.IntegratedMarketing.GenericMessage
 	    {
             try
             {
-                Message_Info_GetLoginUser_Resp ti = JSON.ToObject<Message_Info_GetLoginUser_Resp>(str);
-                
-                return ti;
+                return JSON.ToObject<Message_Info_GetLoginUser_Resp>(str);
             }
             catch
             {

@@ -36,9 +36,7 @@ namespace quaravel.IntegratedMarketing.GenericMessage
 	    {
             try
             {
-                Message_Info_GetOEMInfo_Resp ti = JSON.ToObject<Message_Info_GetOEMInfo_Resp>(str);
-                
-                return ti;
+                return JSON.ToObject<Message_Info_GetOEMInfo_Resp>(str);
             }
             catch
             {
