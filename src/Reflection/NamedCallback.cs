@@ -1,5 +1,3 @@
-using Reflection;
-
 namespace Reflection
 {
     /// <summary>

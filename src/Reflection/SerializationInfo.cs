@@ -1,5 +1,4 @@
 using System;
-using Reflection;
 
 namespace Reflection
 {

@@ -1,6 +1,3 @@
-using System.Reflection.Emit;
-using System.Security.Permissions;
-
 namespace fastJSON
 {
     /// <summary>
